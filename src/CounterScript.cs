@@ -9,16 +9,14 @@ public class CounterScript : MonoBehaviour {
 
 
 	/// <summary>
-	/// Raises counter by one every waitTiming seconds by restarting itself, then clamps it to
-	/// scoreTarget once it passes that value.
+	/// Raises counter by one every waitTiming seconds by restarting itself, until it reaches
+	/// scoreTarget.
 	/// </summary>
 	IEnumerator Counter(){
 		
 		yield return new WaitForSeconds(waitTiming);
 
-		// Because the test is <=, counter goes one past scoreTarget before being clamped back to
-		// it.
-		if (counter <= scoreTarget) {
+		if (counter < scoreTarget) {
 						counter++;
 						StartCoroutine ("Counter");
 		} else {

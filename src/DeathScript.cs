@@ -223,8 +223,6 @@ public class DeathScript : MonoBehaviour {
 	
 	IEnumerator ShowTryAgainMenu(){
 
-		// EngagePopUp is called twice, so two image-message requests, each with its own popup and
-		// handlers, go out per death.
 		EngagePopUp ();
 
 		var eventParams = new EventBuilder ()
@@ -233,8 +231,6 @@ public class DeathScript : MonoBehaviour {
 
 		Singleton<SDK>.Instance.RecordEvent ("missionFailed", eventParams);
 	
-
-		EngagePopUp ();
 
 		totalDoughText_tryAgain = GameMaster.shareUserTotalDoughCounterText_tryAgain;
 

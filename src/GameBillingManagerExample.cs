@@ -73,12 +73,12 @@ public class GameBillingManagerExample : MonoBehaviour
 
             case SEASON_5:
                     PlayerPrefs.SetInt("hasPurchasedSeason5", 1);
-                    unlockAll = true;
+                    season5 = true;
                 break;
 
             case SEASON_6:
                     PlayerPrefs.SetInt("hasPurchasedSeason6", 1);
-                    unlockAll = true;
+                    season6 = true;
                 break;
         }
     }

@@ -40,7 +40,7 @@ public class MainMenu : MonoBehaviour
 			newCharWindow.SetActive(true);
 		}
 		JCloudData.SetInt("timesTutShown", 0);
-		PaymentManagerScript.init();
+		GameBillingManagerExample.init();
 		audioManager = GameObject.Find("AudioManagerObj").GetComponent<AudioManager>();
 		Handheld.StopActivityIndicator ();
 		JCloudData.Save ();

@@ -65,9 +65,8 @@ public class NewTutorialScript : MonoBehaviour
 		if (limitPopups)
 		{
 			print ("seen one more time");
-			// The per-level count is stored under "timesTutShown" plus the level index, so each
-			// level keeps its own tally toward popupLimit.
-			JCloudData.SetInt ("timesTutShown" + Application.loadedLevel, JCloudData.GetInt ("timesTutShown" + Application.loadedLevel) + 1);
+			// Counted under "timesTutShown", the key that MainMenu resets.
+			JCloudData.SetInt ("timesTutShown", JCloudData.GetInt ("timesTutShown") + 1);
 		}
 
 		fadeTimer = 1;
@@ -86,9 +85,8 @@ public class NewTutorialScript : MonoBehaviour
 
 	private void Update ()
 	{
-		// Checked every frame because Start has just raised the count; with popupLimit 3, the
-		// third load already reaches the limit and shows no popups.
-		if (limitPopups && JCloudData.GetInt ("timesTutShown" + Application.loadedLevel) >= popupLimit)
+		// Start has already counted this load, so a popupLimit of 3 shows the popups on three loads.
+		if (limitPopups && JCloudData.GetInt ("timesTutShown") > popupLimit)
 		{
 			stopPopups = true;
 		}
@@ -204,7 +202,7 @@ public class NewTutorialScript : MonoBehaviour
 		}
 		else if (tutorialStep == 6 || (tutorialStep >= 8 && tutorialStep <= 10))
 		{
-			popUp = tutButton6;
+			popUp = new[] { tutButton6, tutButton7, tutButton8, tutButton9, tutButton10 }[tutorialStep - 6];
 			showDough = true;
 		}
 

@@ -74,7 +74,7 @@ public class PurchaseSkippedLevelScript : MonoBehaviour
 		Handheld.StartActivityIndicator();
 
 		audioManager.PlayButtonSound ();
-		PaymentManagerScript.buyItem ("skip_level");
+		GameBillingManagerExample.purchase ("skip_level");
 	}
 
 	public void SettingLevelStars ()
