@@ -269,9 +269,10 @@ namespace UnityEngine
 				Engine.Resume (new Engine.Pending { owner = this, routine = routine });
 		}
 
+		// Runs once scaled time has moved the delay, before the next Update at the latest.
 		public void Invoke (string methodName, float time)
 		{
-			Engine.pending.Add (new Engine.Pending { owner = this, method = methodName, frame = Engine.frame + 1, time = Time.time + time });
+			Engine.pending.Add (new Engine.Pending { owner = this, method = methodName, frame = Engine.frame, time = Time.time + time });
 		}
 	}
 

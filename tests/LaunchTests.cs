@@ -31,3 +31,25 @@ public class LaunchTests : SceneTest
 		Assert.True (audio.musicAudioSource.isPlaying);
 	}
 }
+
+public class IntroTests : SceneTest
+{
+	[Fact]
+	public void IntroStopsTheMusicAndSkipRestartsItAndLoadsTheMenu ()
+	{
+		Application.LoadLevel (1);
+		AudioManager audio = Audio ();
+		audio.musicAudioSource.Play ();
+		IntroVideoScript intro = Fill (Add<IntroVideoScript> ("Intro"));
+		Frames (1);
+		Assert.False (audio.musicAudioSource.isPlaying);
+		Assert.True (intro.audioSrc.isPlaying);
+
+		intro.Restart ();
+		Assert.Equal ("LoadLevel 1 Opening", Engine.seen[^1]);
+		intro.LoadMainMenu ();
+		Assert.True (audio.buttonAudioSource.isPlaying);
+		Assert.True (audio.musicAudioSource.isPlaying);
+		Assert.Equal ("MainMenu", Application.loadedLevelName);
+	}
+}

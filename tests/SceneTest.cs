@@ -20,6 +20,7 @@ public abstract class SceneTest
 		SDK.Instance.events.Clear ();
 		SDK.Instance.imageMessages.Clear ();
 		FB.AppEvents.logged.Clear ();
+		AndroidInAppPurchaseManager.instance.payForPurchases = false;
 	}
 
 	protected static GameObject Obj (string name, string tag = "Untagged", GameObject parent = null)
@@ -58,6 +59,18 @@ public abstract class SceneTest
 				f.SetValue (script, typeof (GameObject).GetMethod ("AddComponent").MakeGenericMethod (f.FieldType).Invoke (Obj (f.Name), null));
 		}
 		return script;
+	}
+
+	// The main menu as its scene holds it, after its first frame.
+	protected static MainMenu Menu ()
+	{
+		Audio ();
+		GameObject settings = Obj ("SettingsBackground", "Settings");
+		Obj ("SettingsCanvas", "Untagged", settings).AddComponent<Canvas> ();
+		MainMenu menu = Fill (Add<MainMenu> ("MainMenu"));
+		menu.newCharWindow.SetActive (false);
+		Frames (1);
+		return menu;
 	}
 
 	protected static void Frames (int count, float seconds = 0.1f)
