@@ -19,6 +19,7 @@ public abstract class SceneTest
 		PlayerPrefs.DeleteAll ();
 		SDK.Instance.events.Clear ();
 		SDK.Instance.imageMessages.Clear ();
+		SDK.Instance.prepared.Clear ();
 		FB.AppEvents.logged.Clear ();
 		AndroidInAppPurchaseManager.instance.payForPurchases = false;
 	}
@@ -71,6 +72,36 @@ public abstract class SceneTest
 		menu.newCharWindow.SetActive (false);
 		Frames (1);
 		return menu;
+	}
+
+	// A level's objects as its scene holds them: the hub with its scripts, the cookie, the gem, the
+	// camera.
+	protected static GameMaster Level ()
+	{
+		Application.LoadLevel (9);
+		Audio ().gameObject.AddComponent<Animator> ();
+		Obj ("Cookie", "player").AddComponent<Animation> ();
+		Obj ("Gem").AddComponent<VictoryScript> ();
+		GameObject hub = Obj ("PlayerHub");
+		hub.AddComponent<Rigidbody2D> ();
+		GameMaster gameMaster = Fill (hub.AddComponent<GameMaster> ());
+		hub.AddComponent<AchievementManager> ();
+		gameMaster.playerHub = hub;
+		gameMaster.spinSpeed = 5;
+		gameMaster.doughInLevel = 1;
+		gameMaster.setTimeToCompleteLevel = 30;
+		gameMaster.victoryDoughCounter = Add<CounterScript> ("VictoryDoughCounter");
+		gameMaster.cameraBlur.enabled = false;
+		CameraLerpScript lerp = Add<CameraLerpScript> ("Main Camera");
+		lerp.transform.position = new Vector3 (0, 0, -10);
+		lerp.cameraZoomAmount = 5;
+		lerp.speed = 10;
+		return gameMaster;
+	}
+
+	protected static Collider2D Touching (string tag)
+	{
+		return Obj (tag + "Collider", tag).AddComponent<Collider2D> ();
 	}
 
 	protected static void Frames (int count, float seconds = 0.1f)
