@@ -33,19 +33,10 @@ namespace UnityEngine
 			return !(a == b);
 		}
 
-		public static implicit operator bool (Object o)
-		{
-			return !Dead (o);
-		}
-
+		// The scripts destroy whole objects only.
 		public static void Destroy (Object obj)
 		{
-			GameObject go = obj as GameObject;
-			if (go == null)
-			{
-				obj.destroyed = true;
-				return;
-			}
+			GameObject go = (GameObject)obj;
 			Engine.objects.Remove (go);
 			go.destroyed = true;
 			foreach (Component c in go.components)
@@ -54,9 +45,9 @@ namespace UnityEngine
 				Destroy (child.gameObject);
 		}
 
+		// The stand-in never unloads a scene, so every object is kept.
 		public static void DontDestroyOnLoad (Object target)
 		{
-			Engine.Show ("DontDestroyOnLoad " + target.name);
 		}
 	}
 
@@ -88,11 +79,6 @@ namespace UnityEngine
 		public void SetActive (bool value)
 		{
 			activeSelf = value;
-		}
-
-		public GameObject gameObject
-		{
-			get { return this; }
 		}
 
 		public Rigidbody2D rigidbody2D
