@@ -288,7 +288,8 @@ namespace UnityEngine
 		}
 	}
 
-	// Kept in a file in the working folder, so a later run sees what an earlier one saved.
+	// Kept in a file in the working folder, written on Save and when the program quits, so a
+	// later run sees what an earlier one set.
 	public static class PlayerPrefs
 	{
 		const string file = "PlayerPrefs.txt";
@@ -299,7 +300,10 @@ namespace UnityEngine
 			get
 			{
 				if (values == null)
+				{
 					values = File.Exists (file) ? File.ReadAllLines (file).Select (l => l.Split ('=')).ToDictionary (p => p[0], p => int.Parse (p[1])) : new Dictionary<string, int> ();
+					AppDomain.CurrentDomain.ProcessExit += (sender, e) => Save ();
+				}
 				return values;
 			}
 		}
@@ -312,13 +316,11 @@ namespace UnityEngine
 		public static void SetInt (string key, int value)
 		{
 			Values[key] = value;
-			Save ();
 		}
 
 		public static void DeleteAll ()
 		{
 			Values.Clear ();
-			Save ();
 		}
 
 		public static void Save ()
