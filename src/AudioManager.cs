@@ -47,14 +47,13 @@ public class AudioManager : MonoBehaviour
 		popUpAudioSource.Play ();
 	}
 
-	// Stops the effects and the player sound; the music plays on.
+	// Stops the effects but the popup sound, and the player sound; the music plays on.
 	public void StopAllSounds ()
 	{
 		buttonAudioSource.Stop ();
 		unlockAudioSource.Stop ();
 		deathAudioSource.Stop ();
 		enemyWalkAudioSource.Stop ();
-		popUpAudioSource.Stop ();
 		StopPlayerSound ();
 	}
 

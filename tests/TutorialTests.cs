@@ -32,8 +32,11 @@ public class TutorialTests : SceneTest
 		Assert.False (tutorial.tutButton1.activeSelf);
 		Frames (2);
 		Assert.True (tutorial.tutButton1.activeSelf);
+		Assert.True (GameMaster.audioShare.popUpAudioSource.isPlaying);
 		Assert.False (tutorial.pauseButton.activeSelf);
 		Assert.Equal (0, Time.timeScale);
+		Frames (2);
+		Assert.True (GameMaster.audioShare.popUpAudioSource.isPlaying);
 		tutorial.DismissTutorialStep1 ();
 		Assert.True (tutorial.tutTrigger2.activeSelf);
 		Input.held.Add (KeyCode.Mouse0);
