@@ -61,9 +61,9 @@ public class CameraLerpScript : MonoBehaviour
 		playerPos = GameObject.FindGameObjectWithTag ("player").transform.position;
 		
 		//Set Camera position upon Level Start
-		lerpPos = new Vector3 (playerPos.x, playerPos.y, transform.position.z + cameraZoomAmount);
-		// The camera has already returned, so the death pan runs from the resting view toward the
-		// player.
+		lerpPos = new Vector3 (playerPos.x, playerPos.y, startPos.z + cameraZoomAmount);
+		// Zoomed from the resting view's depth, since the camera may not have returned yet; the
+		// death pan runs from where it is now toward the player.
 		startPos = transform.position;
 
 		startTime = Time.time;

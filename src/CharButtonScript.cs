@@ -152,6 +152,12 @@ public class CharButtonScript : MonoBehaviour {
 				buttonStarImg.gameObject.SetActive(false);
 				buttonStarText.gameObject.SetActive(false);
 			}
+		} else if (thisCharNumber == 5) {
+			if (JCloudData.GetInt ("hasUnlockedChar6") == 1) {
+				buttonImg.color = new Color32 (255, 255, 255, 255);
+				buttonStarImg.gameObject.SetActive(false);
+				buttonStarText.gameObject.SetActive(false);
+			}
 		} 
 
         // Shows completed levels as the star count, the same value the unlock checks read.
@@ -363,10 +369,8 @@ public class CharButtonScript : MonoBehaviour {
 			//if character is unlocked 
 			if (JCloudData.GetInt("hasUnlockedChar4") == 1) {
 
-				// This event is logged when switching to a character that is already unlocked,
-				// using the description "Unlocked Purps".
 				FB.AppEvents.LogEvent ("fb_mobile_content_view", thisCharNumber, new Dictionary<string, object> {
-					{ "fb_description", "Unlocked Purps"},
+					{ "fb_description", "Changed to Purps"},
 				});
 
 				audioManager.PlayButtonSound ();

@@ -18,12 +18,12 @@ public class Iron05Audio : MonoBehaviour
 		iron5Anim = audioManagerObj.GetComponent<Animator>();
 		
 		// The animator is enabled only when currentLevel is 52; otherwise it just gets the
-		// stopFade trigger.
+		// stopFade trigger, and an audio manager without one is left alone.
 		if(iron5Anim != null && gameMaster.currentLevel == 52)
 		{ 
 			iron5Anim.enabled = true;
 		}
-		else 
+		else if (iron5Anim != null)
 		{ 
 			iron5Anim.SetTrigger("stopFade");
 		}
@@ -31,7 +31,8 @@ public class Iron05Audio : MonoBehaviour
 	
 	private void Update () 
 	{ 
-		iron5Anim.SetTrigger("Restart");
+		if (iron5Anim == null)
+			return;
 		if (GameMaster.hasWon == true || GameMaster.isDead == true) 
 		{ 
 			iron5Anim.SetTrigger("stopFade");

@@ -56,9 +56,9 @@ public class MainMenu : MonoBehaviour
 
 		inMenu = true;
 		settingsBackground = GameObject.FindWithTag("Settings");
-		settingsCanvas = settingsBackground.GetComponentInChildren<Canvas>();
 
 		if (settingsBackground != null) {
+			settingsCanvas = settingsBackground.GetComponentInChildren<Canvas>();
 			settingsCanvas.enabled = false; //turn off canvas that was put on when the inspector was populated with the game object
 		}
 	}

@@ -37,6 +37,14 @@ public class CharacterTests : SceneTest
 		Assert.False (button.buttonStarImg.gameObject.activeSelf);
 		Assert.Equal ("25", button.starText.text);
 		Assert.Equal ("Booger", button.nameText.text);
+
+		CharButtonScript sixth = Fill (Add<CharButtonScript> ("SixthButton"));
+		sixth.thisCharNumber = 5;
+		JCloudData.SetInt ("hasUnlockedChar6", 1);
+		sixth.BlackItOut ();
+		Frames (1);
+		Assert.Equal (new Color (1, 1, 1, 1), sixth.buttonImg.color);
+		Assert.False (sixth.buttonStarImg.gameObject.activeSelf);
 	}
 
 	[Fact]
